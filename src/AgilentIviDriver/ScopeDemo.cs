@@ -64,8 +64,7 @@ class ScopeDemo
     {
         double[] pWfmArray = new double[1000];
         double WfmXInc = 0d, WfmXOrg = 0d;
-        var measurements = pScope.Measurements;
-        var m = measurements[measSource];
+        var m = pScope.Measurements[measSource];
 
         System.Console.WriteLine();
         System.Console.WriteLine("Reading Waveform...");
