@@ -29,9 +29,9 @@ class ScopeDemo
 
             ReadInstrumentErrors(Driver);
         }
-        catch (Exception mexception)
+        catch (Exception exception)
         {
-            System.Console.WriteLine("\nException Error:\n  " + mexception.Message);
+            System.Console.WriteLine("\nException Error:\n  " + exception.Message);
         }
 
 
